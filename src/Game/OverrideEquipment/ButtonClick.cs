@@ -1,0 +1,11 @@
+using System.Security.Permissions;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace Game.OverrideEquipment
+{
+    /// <summary>
+    /// Removing a handler that was never added is allowed and does nothing.
+    /// </summary>
+    public delegate void ButtonClick();
+}

@@ -1,0 +1,132 @@
+using System.Collections.Generic;
+using System.Linq;
+using TelteTia;
+using UnityEngine;
+namespace Game.OverrideEquipment
+{
+    /// <summary>
+    /// Sets the starting thumbs and dependencies of characters 1 to 3 for the session difficulty.
+    /// </summary>
+    public class PuzzeSpawner : MonoBehaviour
+    {
+        private List<CharacterController> characters;
+        private ScenarioManager ScenarioManager;
+
+        public void Start()
+        {
+            characters = FindObjectsOfType<CharacterController>().ToList();
+            ScenarioManager = FindObjectOfType<ScenarioManager>();
+            // With no session, the Level2 layout is used; Level8 and higher set nothing.
+            if (ScenarioManager.gameSessionService != null)
+            {
+                // Layouts are shifted by one: Level1 and Level2 both use Level1(), and LevelN uses
+                // the layout for N-1 from Level3 up.
+                switch (ScenarioManager.gameSessionService.Difficulty)
+                {
+                    case GameSessionService.DifficultyLevel.Level1:
+                        Level1();
+                        break;
+                    case GameSessionService.DifficultyLevel.Level2:
+                        Level1();
+                        break;
+                    case GameSessionService.DifficultyLevel.Level3:
+                        Level2();
+                        break;
+                    case GameSessionService.DifficultyLevel.Level4:
+                        Level3();
+                        break;
+                    case GameSessionService.DifficultyLevel.Level5:
+                        Level4();
+                        break;
+                    case GameSessionService.DifficultyLevel.Level6:
+                        Level5();
+                        break;
+                    case GameSessionService.DifficultyLevel.Level7:
+                        Level6();
+                        break;
+                }
+            }
+            else
+            {
+                Level2();
+            }
+        }
+
+        /// <summary>
+        /// Each layout expects characters with CharNumber 1, 2 and 3 to exist; if one is missing,
+        /// Find returns null and the call fails.
+        /// </summary>
+        private void Level1()
+        {
+            characters.Find(c => c.CharNumber == 1).SetState(CharacterState.ThumbDown);
+            characters.Find(c => c.CharNumber == 2).SetState(CharacterState.ThumbUp);
+            characters.Find(c => c.CharNumber == 3).SetState(CharacterState.ThumbDown);
+        }
+
+        private void Level2()
+        {
+            characters.Find(c => c.CharNumber == 1).SetState(CharacterState.ThumbDown);
+            characters.Find(c => c.CharNumber == 2).SetState(CharacterState.ThumbDown);
+            characters.Find(c => c.CharNumber == 3).SetState(CharacterState.ThumbUp);
+
+            // Character 2 gets character 3 as a dependency.
+            characters.Find(c => c.CharNumber == 2).AddcharacterDependency(characters.Find(c => c.CharNumber == 3));
+        }
+
+        private void Level3()
+        {
+            characters.Find(c => c.CharNumber == 1).SetState(CharacterState.ThumbUp);
+            characters.Find(c => c.CharNumber == 2).SetState(CharacterState.ThumbDown);
+            characters.Find(c => c.CharNumber == 3).SetState(CharacterState.ThumbUp);
+
+            characters.Find(c => c.CharNumber == 2).AddcharacterDependency(characters.Find(c => c.CharNumber == 3));
+            characters.Find(c => c.CharNumber == 2).AddcharacterDependency(characters.Find(c => c.CharNumber == 1));
+        }
+
+        /// <summary>
+        /// Dependencies run both ways between 2 and 3 and between 2 and 1, so every character is
+        /// linked to character 2.
+        /// </summary>
+        private void Level4()
+        {
+            characters.Find(c => c.CharNumber == 1).SetState(CharacterState.ThumbDown);
+            characters.Find(c => c.CharNumber == 2).SetState(CharacterState.ThumbDown);
+            characters.Find(c => c.CharNumber == 3).SetState(CharacterState.ThumbDown);
+
+            characters.Find(c => c.CharNumber == 2).AddcharacterDependency(characters.Find(c => c.CharNumber == 3));
+            characters.Find(c => c.CharNumber == 3).AddcharacterDependency(characters.Find(c => c.CharNumber == 2));
+            characters.Find(c => c.CharNumber == 2).AddcharacterDependency(characters.Find(c => c.CharNumber == 1));
+            characters.Find(c => c.CharNumber == 1).AddcharacterDependency(characters.Find(c => c.CharNumber == 2));
+        }
+
+        /// <summary>
+        /// Same links as Level4; only the starting thumbs differ.
+        /// </summary>
+        private void Level5()
+        {
+            characters.Find(c => c.CharNumber == 1).SetState(CharacterState.ThumbDown);
+            characters.Find(c => c.CharNumber == 2).SetState(CharacterState.ThumbUp);
+            characters.Find(c => c.CharNumber == 3).SetState(CharacterState.ThumbDown);
+
+            characters.Find(c => c.CharNumber == 2).AddcharacterDependency(characters.Find(c => c.CharNumber == 3));
+            characters.Find(c => c.CharNumber == 3).AddcharacterDependency(characters.Find(c => c.CharNumber == 2));
+            characters.Find(c => c.CharNumber == 2).AddcharacterDependency(characters.Find(c => c.CharNumber == 1));
+            characters.Find(c => c.CharNumber == 1).AddcharacterDependency(characters.Find(c => c.CharNumber == 2));
+        }
+
+        /// <summary>
+        /// Same links again, with only character 3 starting ThumbDown.
+        /// </summary>
+        private void Level6()
+        {
+            characters.Find(c => c.CharNumber == 1).SetState(CharacterState.ThumbUp);
+            characters.Find(c => c.CharNumber == 2).SetState(CharacterState.ThumbUp);
+            characters.Find(c => c.CharNumber == 3).SetState(CharacterState.ThumbDown);
+
+            characters.Find(c => c.CharNumber == 2).AddcharacterDependency(characters.Find(c => c.CharNumber == 3));
+            characters.Find(c => c.CharNumber == 3).AddcharacterDependency(characters.Find(c => c.CharNumber == 2));
+            characters.Find(c => c.CharNumber == 2).AddcharacterDependency(characters.Find(c => c.CharNumber == 1));
+            characters.Find(c => c.CharNumber == 1).AddcharacterDependency(characters.Find(c => c.CharNumber == 2));
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PipeController : MonoBehaviour
+{
+	public float speed;
+	// Update is called once per frame
+	void Update()
+	{
+		transform.Translate(new Vector3(speed * Time.deltaTime, 0, 0));
+	}
+}

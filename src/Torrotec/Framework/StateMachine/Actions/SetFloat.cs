@@ -1,0 +1,27 @@
+using UnityEngine;
+
+namespace Torrotec.Framework.StateMachine.Actions
+{
+	public class SetFloat : StateMachineAction
+	{
+
+
+		public GameObject target;
+		public string VariableName;
+		public float Value;
+
+        public override void Execute()
+        {
+            if (target == null)
+            {
+                target = gameObject;
+            }
+
+            // The target must carry a StateMachineGraph; a null target falls back to the graph's
+            // own object.
+            target.GetComponent<StateMachineGraph>().Variables.SetFloat(VariableName, Value);
+
+            IsFinished = true;
+        }
+	}
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+namespace Torrotec.Framework.StateMachine.Actions
+{
+	public class SetInt : StateMachineAction
+	{
+
+
+		public GameObject target;
+		public string VariableName;
+		public int Value;
+
+        public override void Execute()
+        {
+            if (target == null)
+            {
+                target = gameObject;
+            }
+
+            // The target must carry a StateMachineGraph; a null target falls back to the graph's
+            // own object.
+            target.GetComponent<StateMachineGraph>().Variables.SetInt(VariableName, Value);
+
+			IsFinished = true;
+		}
+
+
+
+
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace Torrotec.Framework.StateMachine.Actions
+{
+	/// <summary>
+	/// Finishes once the summed frame time reaches WaitTime; the timer is never reset here.
+	/// </summary>
+	public class Wait : StateMachineAction
+	{
+		private float waitTimer;
+		public float WaitTime;
+
+        public override void Execute()
+        {
+            waitTimer += Time.deltaTime;
+
+            if (waitTimer >= WaitTime)
+            {
+                IsFinished = true;
+            }
+        }
+	}
+}
