@@ -1,17 +1,12 @@
 using System.Net;
-using TelteTia.UI.Screens.AppSelect.ViewModels;
-using TelteTia.UI.Screens.ScoreBoard.ViewModels;
 using Torrotec.Framework;
 using Torrotec.Framework.Business;
 using Torrotec.Framework.DAL;
-using Torrotec.Framework.DataSets;
-using Torrotec.Framework.ddd;
 using Torrotec.Framework.ErrorHandling;
 using Torrotec.Framework.Pooling;
 using Torrotec.Framework.Transitions;
 using Torrotec.TheWhiteBox;
 using UnityEngine;
-using UnityEngine.Scripting;
 using Zenject;
 
 namespace TelteTia
@@ -69,7 +64,7 @@ namespace TelteTia
             Container.Bind<ConfigurationRepository>().ToSingle();
             Container.Bind<ConfigurationFactory>().ToSingle();
             Container.Bind<ConfigurationService>().ToSingle();
-            Container.Bind<DownLinkService<Configuration>>().ToSingleInstance(new DownLinkService<Configuration>(Container.Resolve<ConfigurationRepository>(), Container.Resolve<ApiInformation>(),
+            Container.Bind<DownLinkService<Torrotec.Framework.DAL.Configuration>>().ToSingleInstance(new DownLinkService<Torrotec.Framework.DAL.Configuration>(Container.Resolve<ConfigurationRepository>(), Container.Resolve<ApiInformation>(),
                     GetTimeOut()));
             Container.Bind<SceneRepository>().ToSingle();
             Container.Bind<SceneService>().ToSingle();

@@ -1,4 +1,3 @@
-using Torrotec.Framework.DataSets;
 using UnityEngine;
 
 namespace TelteTia

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelteTia;
 using UnityEngine;
+using Spine.Unity;
 namespace Game.MovingPipes
 {
     /// <summary>
@@ -40,28 +41,28 @@ namespace Game.MovingPipes
                 // eight.
                 switch (scenarioManager.gameSessionService.Difficulty)
                 {
-                    case GameSessionService.DifficultyLevel.Level1:
+                    case Torrotec.Framework.Difficulty.None:
                         characterSpawner.InstantiateCharacters(2);
                         break;
-                    case GameSessionService.DifficultyLevel.Level2:
+                    case Torrotec.Framework.Difficulty.Easy:
                         characterSpawner.InstantiateCharacters(2);
                         break;
-                    case GameSessionService.DifficultyLevel.Level3:
+                    case Torrotec.Framework.Difficulty.Moderate:
                         characterSpawner.InstantiateCharacters(3);
                         break;
-                    case GameSessionService.DifficultyLevel.Level4:
+                    case Torrotec.Framework.Difficulty.Hard:
                         characterSpawner.InstantiateCharacters(4);
                         break;
-                    case GameSessionService.DifficultyLevel.Level5:
+                    case Torrotec.Framework.Difficulty.VeryHard:
                         characterSpawner.InstantiateCharacters(5);
                         break;
-                    case GameSessionService.DifficultyLevel.Level6:
+                    case Torrotec.Framework.Difficulty.VeryVeryHard:
                         characterSpawner.InstantiateCharacters(6);
                         break;
-                    case GameSessionService.DifficultyLevel.Level7:
+                    case Torrotec.Framework.Difficulty.VeryVeryVeryHard:
                         characterSpawner.InstantiateCharacters(7);
                         break;
-                    case GameSessionService.DifficultyLevel.Level8:
+                    case Torrotec.Framework.Difficulty.VeryVeryVeryVeryHard:
                         characterSpawner.InstantiateCharacters(8);
                         break;
                     default:

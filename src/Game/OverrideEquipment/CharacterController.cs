@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Spine.Unity;
 
 namespace Game.OverrideEquipment {
     public class CharacterController : MonoBehaviour {

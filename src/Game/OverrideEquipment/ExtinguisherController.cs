@@ -1,4 +1,5 @@
 using UnityEngine;
+using Spine.Unity;
 
 namespace Game.OverrideEquipment
 {
@@ -35,7 +36,7 @@ namespace Game.OverrideEquipment
         {
             // Only an idle extinguisher starts moving, so calling this again cannot restart the
             // trip.
-            if (state == ExtinguisherState.InActive)
+            if (state == ExtinguisherState.Idle)
             {
                 state = ExtinguisherState.MovingToFlame;
             }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TelteTia;
 using UnityEngine;
+using Spine.Unity;
 namespace Game.OverrideEquipment
 {
     /// <summary>

@@ -23,25 +23,25 @@ namespace Game.OverrideEquipment
                 // the layout for N-1 from Level3 up.
                 switch (ScenarioManager.gameSessionService.Difficulty)
                 {
-                    case GameSessionService.DifficultyLevel.Level1:
+                    case Torrotec.Framework.Difficulty.None:
                         Level1();
                         break;
-                    case GameSessionService.DifficultyLevel.Level2:
+                    case Torrotec.Framework.Difficulty.Easy:
                         Level1();
                         break;
-                    case GameSessionService.DifficultyLevel.Level3:
+                    case Torrotec.Framework.Difficulty.Moderate:
                         Level2();
                         break;
-                    case GameSessionService.DifficultyLevel.Level4:
+                    case Torrotec.Framework.Difficulty.Hard:
                         Level3();
                         break;
-                    case GameSessionService.DifficultyLevel.Level5:
+                    case Torrotec.Framework.Difficulty.VeryHard:
                         Level4();
                         break;
-                    case GameSessionService.DifficultyLevel.Level6:
+                    case Torrotec.Framework.Difficulty.VeryVeryHard:
                         Level5();
                         break;
-                    case GameSessionService.DifficultyLevel.Level7:
+                    case Torrotec.Framework.Difficulty.VeryVeryVeryHard:
                         Level6();
                         break;
                 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using Spine;
 using UnityEngine;
+using Spine.Unity;
 
 namespace TelteTia.LiftPlan
 {
@@ -119,7 +120,7 @@ namespace TelteTia.LiftPlan
                 liftAudio.Play();
                 planning.GetCurrentContainer().Controller.PickUp();
             }
-            else if (e.Data.name == "PutDown") 
+            else if (e.Data.Name == "PutDown") 
             {
                 planning.GetCurrentContainer().Controller.PutDown();
                 liftAudio.time = 0.7f;

@@ -38,7 +38,7 @@ namespace Torrotec.Framework
         /// <summary>
         /// The optional parameters default to JSON responses with debug mode off.
         /// </summary>
-        public ApiInformation(string portalApiUrl, string gameApiUrl, int apiVersion, Guid apiKey, ApiAcceptType apiAcceptType = ApiAcceptType.Json, ApiDebugMode apiDebug = ApiDebugMode.Off)
+        public ApiInformation(string portalApiUrl, string gameApiUrl, int apiVersion, Guid apiKey, ApiAcceptType apiAcceptType = ApiAcceptType.json, ApiDebugMode apiDebug = ApiDebugMode.off)
         {
             this.portalApiUrl = new Uri(portalApiUrl);
             this.gameApiUrl = new Uri(gameApiUrl);
@@ -95,7 +95,7 @@ namespace Torrotec.Framework
 
         public KeyValuePair<string, string> GetAcceptHeader()
         {
-            // The enum name becomes the media subtype, for example Json gives "application/Json".
+            // The enum name becomes the media subtype, for example json gives "application/json".
             return new KeyValuePair<string, string>("Accept", "application/" + apiAcceptType);
         }
 

@@ -1,7 +1,5 @@
 using System;
 using Torrotec.Framework.DAL;
-using Torrotec.Framework.Exceptions;
-using Torrotec.Framework.Interfaces;
 
 namespace Torrotec.Framework.Business
 {

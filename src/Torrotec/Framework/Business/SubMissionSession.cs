@@ -1,5 +1,4 @@
 using Torrotec.Framework.DAL;
-using Torrotec.Framework.Interfaces;
 using System;
 
 namespace Torrotec.Framework.Business

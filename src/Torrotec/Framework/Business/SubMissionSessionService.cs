@@ -1,7 +1,5 @@
 using Torrotec.Framework.DAL;
 using Torrotec.Framework.Entities;
-using Torrotec.Framework.Exceptions;
-using Torrotec.Framework.Interfaces;
 using System;
 using System.Linq;
 

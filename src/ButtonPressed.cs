@@ -1,0 +1,4 @@
+/// <summary>
+/// Raised when the button is pressed, before it counts as pressed.
+/// </summary>
+public delegate void ButtonPressed();

@@ -1,0 +1,9 @@
+/// <summary>
+/// A worker at height who can be secured with a vest.
+/// </summary>
+public interface IReneAtHeightController
+{
+    bool IsSecured { get; }
+
+    void Secure();
+}

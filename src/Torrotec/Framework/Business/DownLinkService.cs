@@ -1,0 +1,23 @@
+using Torrotec.Framework.Entities;
+using Torrotec.TheWhiteBox;
+
+namespace Torrotec.Framework.Business
+{
+    /// <summary>
+    /// Would fill the repository from the game's server; that server is not rebuilt, so it only
+    /// keeps what it is given.
+    /// </summary>
+    public class DownLinkService<T> where T : BaseEntity
+    {
+        private IRepository<T> repository;
+        private ApiInformation apiInformation;
+        private TimeOutService timeOutService;
+
+        public DownLinkService(IRepository<T> repository, ApiInformation apiInformation, TimeOutService timeOutService)
+        {
+            this.repository = repository;
+            this.apiInformation = apiInformation;
+            this.timeOutService = timeOutService;
+        }
+    }
+}
