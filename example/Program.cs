@@ -46,10 +46,31 @@ namespace Example
         }
 
         /// <summary>
-        /// Signs the shipped local user in, starts the player and mission sessions, then plays the
-        /// levels in the mission's order, as the menu screens would.
+        /// Plays the levels in the mission's order, as the menu screens would, each with
+        /// folder/Scene.txt.
         /// </summary>
         public static void PlayMission(Host host, string folder, int rounds)
+        {
+            MissionSessionService mission = StartMission(host);
+            if (rounds <= 0)
+            {
+                rounds = host.Container.Resolve<GroupService>().GetGroup("Endless").Levels.Count;
+            }
+
+            for (int round = 1; round <= rounds; round++)
+            {
+                string scene = mission.GetNextLevel().Scene.Name;
+                string script = Path.Combine(folder, scene + ".txt");
+                string screen = PlayRound(host, scene, File.Exists(script) ? File.ReadAllLines(script) : new string[0]);
+                Console.WriteLine("round " + round + ": " + scene + " -> " + screen + "; score " + mission.Score
+                    + "; completed " + mission.CompletedScenarios + "; difficulty " + (int)mission.Difficulty);
+            }
+        }
+
+        /// <summary>
+        /// Signs the shipped local user in and starts the player and mission sessions.
+        /// </summary>
+        public static MissionSessionService StartMission(Host host)
         {
             host.Container.Resolve<AuthenticationService>().SignIn("local", "0000", (result, player) =>
             {
@@ -61,25 +82,14 @@ namespace Example
             host.Container.Resolve<IPlayerSessionService>().StartSession();
             MissionSessionService mission = host.Container.Resolve<MissionSessionService>();
             mission.StartSession();
-            if (rounds <= 0)
-            {
-                rounds = host.Container.Resolve<GroupService>().GetGroup("Endless").Levels.Count;
-            }
-
-            for (int round = 1; round <= rounds; round++)
-            {
-                string scene = mission.GetNextLevel().Scene.Name;
-                string screen = PlayRound(host, scene, Path.Combine(folder, scene + ".txt"));
-                Console.WriteLine("round " + round + ": " + scene + " -> " + screen + "; score " + mission.Score
-                    + "; completed " + mission.CompletedScenarios + "; difficulty " + (int)mission.Difficulty);
-            }
+            return mission;
         }
 
         /// <summary>
-        /// Loads the level with the HUD, plays its script (none: it only waits) and runs until the
+        /// Loads the level with the HUD, plays its script (empty: it only waits) and runs until the
         /// round's screen is shown; returns that screen's name.
         /// </summary>
-        public static string PlayRound(Host host, string scene, string script)
+        public static string PlayRound(Host host, string scene, IEnumerable<string> script)
         {
             foreach (string screen in new[] { "ScenarioCleared", "GameOver" })
             {
@@ -93,10 +103,7 @@ namespace Example
             {
                 host.LoadScene("HUD");
             }
-            if (File.Exists(script))
-            {
-                host.RunScript(File.ReadAllLines(script));
-            }
+            host.RunScript(script);
             host.RunUntil(() => host.IsLoaded("ScenarioCleared") || host.IsLoaded("GameOver"), 120f);
             host.Run(1f);
             return host.IsLoaded("ScenarioCleared") ? "ScenarioCleared" : host.IsLoaded("GameOver") ? "GameOver" : "no screen";

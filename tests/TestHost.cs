@@ -13,11 +13,11 @@ namespace Tests
     /// </summary>
     public static class TestHost
     {
-        public static Host Start()
+        public static Host Start(int seed = Host.DefaultSeed)
         {
             Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Application.persistentDataPath);
-            return new Host(Host.DefaultSeed, false);
+            return new Host(seed, false);
         }
     }
 }

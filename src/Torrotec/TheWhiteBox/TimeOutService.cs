@@ -22,7 +22,10 @@ namespace Torrotec.TheWhiteBox
         {
             timeLeft = seconds;
             running = true;
-            if (TimeOutStarted != null) TimeOutStarted();
+            if (TimeOutStarted != null)
+            {
+                TimeOutStarted();
+            }
         }
 
         public void Tick()
@@ -36,7 +39,10 @@ namespace Torrotec.TheWhiteBox
             if (timeLeft <= 0)
             {
                 running = false;
-                if (TimeOutCompleted != null) TimeOutCompleted();
+                if (TimeOutCompleted != null)
+                {
+                    TimeOutCompleted();
+                }
             }
         }
     }

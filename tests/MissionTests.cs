@@ -1,0 +1,78 @@
+using System.Linq;
+using Example;
+using TelteTia;
+using Torrotec.Framework.Business;
+using Torrotec.Framework.DAL;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Rounds of a mission through the example's ProtectHands scene (seed 15 makes it round 1).
+    /// </summary>
+    public class MissionTests
+    {
+        private const int ProtectHandsSeed = 15;
+
+        private static CustomSubMissionSessionData StoredRound(Host host)
+        {
+            return host.Container.Resolve<SubMissionSessionRepository<CustomSubMissionSessionData>>().All().Single().AppSpecificData;
+        }
+
+        [Fact]
+        public void GlovesThenButtonClearsTheRoundAndScoresIt()
+        {
+            Host host = TestHost.Start(ProtectHandsSeed);
+            MissionSessionService mission = Program.StartMission(host);
+
+            string screen = Program.PlayRound(host, "ProtectHands", new[] { "down Gloves", "up", "down Button", "up" });
+
+            Assert.Equal("ScenarioCleared", screen);
+            Assert.Equal(50, mission.Score);
+            Assert.Equal(1, mission.CompletedScenarios);
+            Assert.Equal(SubMissionResult.Succeeded, StoredRound(host).LevelResult);
+            Assert.False(host.IsLoaded("ProtectHands"));
+            Assert.True(host.IsLoaded("HUD"));
+        }
+
+        [Fact]
+        public void BareHandsEndTheRoundOnGameOverAndDisposeTheHud()
+        {
+            Host host = TestHost.Start(ProtectHandsSeed);
+            MissionSessionService mission = Program.StartMission(host);
+
+            string screen = Program.PlayRound(host, "ProtectHands", new[] { "down Button", "up" });
+
+            Assert.Equal("GameOver", screen);
+            Assert.Equal(0, mission.Score);
+            Assert.Equal(SubMissionResult.Failed, StoredRound(host).LevelResult);
+            Assert.False(host.IsLoaded("HUD"));
+        }
+
+        [Fact]
+        public void TheHudClockRunningOutEndsTheRound()
+        {
+            Host host = TestHost.Start(ProtectHandsSeed);
+            Program.StartMission(host);
+
+            Assert.Equal("GameOver", Program.PlayRound(host, "ProtectHands", new string[0]));
+            Assert.Equal(0f, StoredRound(host).TimeLeft);
+        }
+
+        [Fact]
+        public void TheTimeLimitComesFromTheLevelsConfigurationForTheDifficulty()
+        {
+            Host host = TestHost.Start();
+            MissionSessionService mission = Program.StartMission(host);
+            host.Container.Resolve<MissionSessionRepository<CustomMissionSessionData>>().All().Single().Difficulty = (int)Torrotec.Framework.Difficulty.Hard;
+            Level level = mission.GetNextLevel();
+
+            SubMissionSessionService rounds = host.Container.Resolve<SubMissionSessionService>();
+            rounds.StartSession(level);
+
+            float hardTime = host.Container.Resolve<ConfigurationService>().GetValue<float>(level.Configuration.Name, "HardTime");
+            Assert.Equal(hardTime, rounds.TimeForScenario);
+            Assert.NotEqual(host.Container.Resolve<ConfigurationService>().GetValue<float>(level.Configuration.Name, "EasyTime"), hardTime);
+        }
+    }
+}
