@@ -22,7 +22,6 @@ namespace Tests
 
             host = new Host(Host.DefaultSeed, false);
             host.LoadScene("Settings");
-            host.Run(Host.FrameTime);
             Assert.False(GameObject.Find("MusicToggle").GetComponent<IOSToggle>().isOn);
             Assert.True(GameObject.Find("SoundEffectsToggle").GetComponent<IOSToggle>().isOn);
 
@@ -43,7 +42,6 @@ namespace Tests
             try
             {
                 SceneManager.LoadScene("Settings", LoadSceneMode.Additive);
-                Engine.Step(Host.FrameTime);
             }
             finally
             {

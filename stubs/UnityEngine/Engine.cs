@@ -123,7 +123,12 @@ namespace UnityEngine
         /// </summary>
         public static void Trace(GameObject gameObject, string what)
         {
-            if (Tracing && gameObject != null && gameObject.isLive)
+            Trace(gameObject, what, gameObject != null && gameObject.isLive);
+        }
+
+        internal static void Trace(GameObject gameObject, string what, bool visible)
+        {
+            if (Tracing && visible)
             {
                 Console.WriteLine(gameObject.name + ": " + what);
             }

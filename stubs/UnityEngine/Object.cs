@@ -226,15 +226,15 @@ namespace UnityEngine
             {
                 return;
             }
+            bool wasLive = isLive;
             isActive = value;
-            SceneState state = transform.root.gameObject.sceneState;
-            if (state != null && state.loaded)
+            if (wasLive || isLive)
             {
-                Engine.Trace(this, value ? "activated" : "deactivated");
-                if (isLive)
-                {
-                    Engine.Awaken(this);
-                }
+                Engine.Trace(this, value ? "activated" : "deactivated", true);
+            }
+            if (isLive)
+            {
+                Engine.Awaken(this);
             }
         }
 
