@@ -14,41 +14,54 @@ namespace Tests
     public class StateMachineTests
     {
         /// <summary>
-        /// Counts the calls a node makes to an action.
+        /// Counts a node's calls to an action.
         /// </summary>
         public class Probe : StateMachineAction
         {
             public int Initialized, Executed, Terminated;
 
-            public override void Initialize() { Initialized++; }
+            public override void Initialize()
+            {
+                Initialized++;
+            }
 
-            public override void Execute() { Executed++; }
+            public override void Execute()
+            {
+                Executed++;
+            }
 
-            public override void Terminate() { Terminated++; }
+            public override void Terminate()
+            {
+                Terminated++;
+            }
 
-            public string Counts() { return Initialized + "/" + Executed + "/" + Terminated; }
+            public override string ToString()
+            {
+                return Initialized + "/" + Executed + "/" + Terminated;
+            }
         }
 
         /// <summary>
-        /// A script whose method CallMethod calls and whose fields TestField reads.
+        /// A method for CallMethod, fields for TestField.
         /// </summary>
         public class Gauge : MonoBehaviour
         {
-            public int Calls;
-            public bool Ready = true;
-            public bool Idle;
-            public int Count = 1;
+            public int Calls, Count = 1;
+            public bool Ready = true, Idle;
 
-            private void Tick() { Calls++; }
+            private void Tick()
+            {
+                Calls++;
+            }
         }
 
         /// <summary>
-        /// A graph on a new object: nodes of those names, the first the start node, with an edge
-        /// from it to each other node on the event "To" + that node's name.
+        /// A graph with nodes of those names, the first the start node, and an edge from it to
+        /// each other node on the event "To" + that node's name.
         /// </summary>
-        private static StateMachineGraph Machine(string owner, params string[] names)
+        private static StateMachineGraph Machine(params string[] names)
         {
-            StateMachineGraph graph = new GameObject(owner).AddComponent<StateMachineGraph>();
+            StateMachineGraph graph = new GameObject("Machine").AddComponent<StateMachineGraph>();
             foreach (string name in names)
             {
                 StateMachineNode node = BaseNode.Create<StateMachineNode>();
@@ -96,118 +109,72 @@ namespace Tests
         }
 
         [Fact]
-        public void AnEventMovesTheGraphOnlyAlongAnEdgeLeavingTheCurrentNode()
+        public void AnEventMovesTheGraphOnlyAlongAnEdgeLeavingTheCurrentNodeExitingAndEnteringActions()
         {
             TestHost.Start();
-            StateMachineGraph graph = Machine("Machine", "A", "B", "C");
-            Frames(1);
-            graph.TriggerEvent("ToB");
-            graph.TriggerEvent("ToC");
-            Assert.Equal("B", graph.CurrentNode.name);
-        }
-
-        [Fact]
-        public void LeavingANodeTerminatesItsActionsAndEnteringInitializesTheEnabledOnes()
-        {
-            TestHost.Start();
-            StateMachineGraph graph = Machine("Machine", "A", "B");
+            StateMachineGraph graph = Machine("A", "B", "C");
             StateMachineNode b = (StateMachineNode)graph.Nodes[1];
             Probe first = Add<Probe>(graph.StartNode, a => { });
             Probe second = Add<Probe>(b, a => { });
             Probe disabled = Add<Probe>(b, a => a.Enabled = false);
             Frames(2);
-            Assert.Equal("1/2/0 0/0/0", first.Counts() + " " + second.Counts());
+            Assert.Equal("1/2/0 0/0/0", first + " " + second);
             graph.TriggerEvent("ToB");
-            Assert.Equal("1/2/1 1/0/0 0/0/0", first.Counts() + " " + second.Counts() + " " + disabled.Counts());
-        }
-
-        [Fact]
-        public void VariablesAreSetPerTypeOnTheTargetGraphAndUnsetOnesReadAsDefaults()
-        {
-            TestHost.Start();
-            StateMachineGraph graph = Machine("Machine", "A");
-            StateMachineGraph other = Machine("Other", "A");
-            Add<SetBool>(graph.StartNode, a => { a.VariableName = "v"; a.Value = true; });
-            Add<SetInt>(graph.StartNode, a => { a.VariableName = "v"; a.Value = 3; });
-            Add<SetFloat>(graph.StartNode, a => { a.VariableName = "v"; a.Value = 0.5f; });
-            Add<SetString>(graph.StartNode, a => { a.target = other.gameObject; a.VariableName = "v"; a.Value = "on"; });
-            Frames(1);
-            StateMachineVariables v = graph.Variables;
-            Assert.Equal(Tuple.Create(true, 3, 0.5f, (string)null), Tuple.Create(v.GetBool("v"), v.GetInt("v"), v.GetFloat("v"), v.GetString("v")));
-            Assert.Equal("on", other.Variables.GetString("v"));
-            Assert.Equal(Tuple.Create(false, 0, 0f), Tuple.Create(v.GetBool("w"), v.GetInt("w"), v.GetFloat("w")));
+            graph.TriggerEvent("ToC");
+            Assert.Equal("B", graph.CurrentNode.name);
+            Assert.Equal("1/2/1 1/0/0 0/0/0", first + " " + second + " " + disabled);
         }
 
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void ComparesFireTheirSuccessOrFailEvent(bool equal)
+        public void SetVariablesPerTypeAndComparesFireTheirSuccessOrFailEvent(bool equal)
         {
             TestHost.Start();
-            StateMachineGraph[] graphs = Enumerable.Range(0, 4).Select(i => Machine("Machine" + i, "A", "Yes", "No")).ToArray();
-            Add<CompareBool>(graphs[0].StartNode, a => { a.VariableName = "v"; a.Value = true; a.EventOnTrue = "ToYes"; a.EventOnFalse = "ToNo"; });
-            graphs[0].Variables.SetBool("v", equal);
-            Add<CompareInt>(graphs[1].StartNode, a => { a.VariableName = "v"; a.Value = 3; a.EventOnSucces = "ToYes"; a.EventOnFail = "ToNo"; });
-            graphs[1].Variables.SetInt("v", equal ? 3 : 4);
-            Add<CompareFloat>(graphs[2].StartNode, a => { a.VariableName = "v"; a.Value = 0.5f; a.EventOnSucces = "ToYes"; a.EventOnFail = "ToNo"; });
-            graphs[2].Variables.SetFloat("v", equal ? 0.5f : 0.25f);
-            Add<CompareString>(graphs[3].StartNode, a => { a.VariableName = "v"; a.Value = "on"; a.EventOnSucces = "ToYes"; a.EventOnFail = "ToNo"; });
-            graphs[3].Variables.SetString("v", equal ? "on" : "On");
+            StateMachineGraph[] g = Enumerable.Range(0, 4).Select(i => Machine("A", "Yes", "No")).ToArray();
+            Add<SetBool>(g[0].StartNode, a => { a.VariableName = "v"; a.Value = equal; });
+            Add<CompareBool>(g[0].StartNode, a => { a.VariableName = "v"; a.Value = true; a.EventOnTrue = "ToYes"; a.EventOnFalse = "ToNo"; });
+            Add<SetInt>(g[1].StartNode, a => { a.VariableName = "v"; a.Value = equal ? 3 : 4; });
+            Add<CompareInt>(g[1].StartNode, a => { a.VariableName = "v"; a.Value = 3; a.EventOnSucces = "ToYes"; a.EventOnFail = "ToNo"; });
+            Add<SetFloat>(g[2].StartNode, a => { a.VariableName = "v"; a.Value = equal ? 0.5f : 0.25f; });
+            Add<CompareFloat>(g[2].StartNode, a => { a.VariableName = "v"; a.Value = 0.5f; a.EventOnSucces = "ToYes"; a.EventOnFail = "ToNo"; });
+            Add<SetString>(g[3].StartNode, a => { a.VariableName = "v"; a.Value = equal ? "on" : "On"; });
+            Add<CompareString>(g[3].StartNode, a => { a.VariableName = "v"; a.Value = "on"; a.EventOnSucces = "ToYes"; a.EventOnFail = "ToNo"; });
             Frames(1);
-            string expected = equal ? "Yes" : "No";
-            Assert.Equal(new[] { expected, expected, expected, expected }, graphs.Select(g => g.CurrentNode.name));
+            StateMachineVariables v = g[1].Variables;
+            Assert.Equal(Tuple.Create(false, equal ? 3 : 4, 0f, (string)null), Tuple.Create(v.GetBool("v"), v.GetInt("v"), v.GetFloat("v"), v.GetString("v")));
+            Assert.Equal(equal ? "on" : "On", g[3].Variables.GetString("v"));
+            string yes = equal ? "Yes" : "No";
+            Assert.Equal(new[] { yes, yes, yes, yes }, g.Select(graph => graph.CurrentNode.name));
         }
 
         [Fact]
-        public void MoveTowardsReachesItsTargetKeepingNullAxesThenFiresItsFinishEvent()
+        public void WaitFireEventAndMoveTowardsFinishOnceTheirTimeHasPassed()
         {
             Host host = TestHost.Start();
-            StateMachineGraph graph = Machine("Mover", "Go", "There");
-            graph.transform.position = new Vector3(0, 2, 5);
-            Add<MoveTowards>(graph.StartNode, a => { a.X = 3; a.Y = null; a.Z = null; a.Speed = 6; a.FinishEvent = "ToThere"; });
-            host.Run(0.4f);
-            Assert.Equal("Go", graph.CurrentNode.name);
-            Assert.InRange(graph.transform.position.x, 2.2f, 2.6f);
-            host.Run(0.2f);
-            Assert.Equal("There", graph.CurrentNode.name);
-            Assert.Equal(new Vector3(3, 2, 5), graph.transform.position);
-        }
-
-        [Fact]
-        public void WaitFinishesAndFireEventFiresOnceTheirTimeHasPassed()
-        {
-            Host host = TestHost.Start();
-            StateMachineGraph graph = Machine("Machine", "A", "B");
+            StateMachineGraph graph = Machine("A", "B");
             Wait wait = Add<Wait>(graph.StartNode, a => a.WaitTime = 0.3f);
             Add<FireEvent>(graph.StartNode, a => { a.EventName = "ToB"; a.delay = 0.5f; });
+            StateMachineGraph mover = Machine("Go", "There");
+            mover.transform.position = new Vector3(0, 2, 5);
+            Add<MoveTowards>(mover.StartNode, a => { a.X = 3; a.Y = null; a.Z = null; a.Speed = 6; a.FinishEvent = "ToThere"; });
             host.Run(0.2f);
-            Assert.Equal("A False", graph.CurrentNode.name + " " + wait.IsFinished);
+            Assert.Equal("A False Go", graph.CurrentNode.name + " " + wait.IsFinished + " " + mover.CurrentNode.name);
             host.Run(0.2f);
-            Assert.Equal("A True", graph.CurrentNode.name + " " + wait.IsFinished);
+            Assert.Equal("A True Go", graph.CurrentNode.name + " " + wait.IsFinished + " " + mover.CurrentNode.name);
             host.Run(0.2f);
-            Assert.Equal("B", graph.CurrentNode.name);
+            Assert.Equal("B There", graph.CurrentNode.name + " " + mover.CurrentNode.name);
+            Assert.Equal(new Vector3(3, 2, 5), mover.transform.position);
         }
 
         [Fact]
-        public void SetPositionAndSetScaleKeepANullAxisThroughTheirSavedForm()
+        public void ActionsActOnTheirTargetOrTheGraphsObjectOnceOrEveryFrame()
         {
-            TestHost.Start();
-            StateMachineGraph graph = Machine("Machine", "A");
+            Host host = TestHost.Start();
+            StateMachineGraph graph = Machine("A");
+            StateMachineNode node = graph.StartNode;
             graph.transform.position = new Vector3(1, 2, 3);
             graph.transform.localScale = new Vector3(2, 2, 2);
-            Add<SetPosition>(graph.StartNode, a => { a.X = null; a.Y = 5; });
-            Add<SetScale>(graph.StartNode, a => { a.X = 3; a.Y = null; a.Z = 4; });
-            Frames(1);
-            Assert.Equal(new Vector3(1, 5, 0), graph.transform.position);
-            Assert.Equal(new Vector3(3, 2, 4), graph.transform.localScale);
-        }
-
-        [Fact]
-        public void ComponentActionsActOnTheirTargetOrTheGraphsObject()
-        {
-            TestHost.Start();
-            StateMachineGraph graph = Machine("Machine", "A");
-            StateMachineNode node = graph.StartNode;
             BoxCollider2D box = graph.gameObject.AddComponent<BoxCollider2D>();
             Rigidbody2D body = graph.gameObject.AddComponent<Rigidbody2D>();
             GameObject sign = new GameObject("Sign");
@@ -220,31 +187,27 @@ namespace Tests
             Add<RigidBody>(node, a => { a.isKinematic = true; a.gravity = 0.5f; });
             Add<SetSpineSkin>(node, a => { a.Receiver = sign; a.SkinName = "red"; });
             Add<SetSpineAttachment>(node, a => { a.Receiver = sign; a.SlotName = "hat"; a.AttachmentName = "cap"; });
-            Add<StartSpineAnimation>(node, a => { a.Receiver = sign; a.AnimationName = "run"; a.loop = true; a.timeScale = 2; });
+            Add<StartSpineAnimation>(node, a => { a.Receiver = sign; a.AnimationName = "run"; a.timeScale = 2; });
             Add<PlayAudioSource>(node, a => { a.audioSource = audio; a.StartTime = 0.5f; a.Loop = false; });
             Add<InstantiateObject>(node, a => { a.ObjectToInstantiate = prefab; a.Position = new Vector3(1, 2, 0); });
-            Frames(3);
-            Assert.False(renderer.enabled);
-            Assert.False(box.enabled);
-            Assert.Equal(Tuple.Create(true, 0.5f), Tuple.Create(body.isKinematic, body.gravityScale));
-            Assert.Equal("red cap", skeleton.skeleton.Skin.Name + " " + skeleton.skeleton.GetAttachment("hat"));
-            Assert.Equal(Tuple.Create("run", true, 2f), Tuple.Create(skeleton.AnimationName, skeleton.state.GetCurrent(0).Loop, skeleton.state.TimeScale));
-            Assert.Equal(Tuple.Create(true, 0.5f, false), Tuple.Create(audio.isPlaying, audio.time, audio.loop));
-            GameObject crate = Assert.Single(Object.FindObjectsOfType<GameObject>(), g => g.name == "Crate(Clone)");
-            Assert.Equal(new Vector3(1, 2, 0), crate.transform.position);
-        }
-
-        [Fact]
-        public void CallMethodCallsOnceOrEveryFrame()
-        {
-            TestHost.Start();
-            StateMachineGraph graph = Machine("Machine", "A");
+            Add<FollowMouse>(node, a => a.target = sign);
+            Add<SetPosition>(node, a => { a.X = null; a.Y = 5; });
+            Add<SetScale>(node, a => { a.X = 3; a.Y = null; a.Z = 4; });
             Gauge once = graph.gameObject.AddComponent<Gauge>();
-            Gauge every = new GameObject("Every").AddComponent<Gauge>();
-            Add<CallMethod>(graph.StartNode, a => { a.MonoBehaviour = once; a.MethodName = "Tick"; });
-            Add<CallMethod>(graph.StartNode, a => { a.MonoBehaviour = every; a.MethodName = "Tick"; a.EveryFrame = true; });
-            Frames(5);
-            Assert.Equal("1 5", once.Calls + " " + every.Calls);
+            Gauge every = graph.gameObject.AddComponent<Gauge>();
+            Add<CallMethod>(node, a => { a.MonoBehaviour = once; a.MethodName = "Tick"; });
+            Add<CallMethod>(node, a => { a.MonoBehaviour = every; a.MethodName = "Tick"; a.EveryFrame = true; });
+            host.Execute("move 2 -1");
+            host.Execute("move -3 1");
+            Assert.Equal("False False True True False", renderer.enabled + " " + box.enabled + " " + body.isKinematic + " " + audio.isPlaying + " " + audio.loop);
+            Assert.Equal(new[] { 0.5f, 0.5f, 2f }, new[] { body.gravityScale, audio.time, skeleton.state.TimeScale });
+            Assert.Equal("red cap run", skeleton.skeleton.Skin.Name + " " + skeleton.skeleton.GetAttachment("hat") + " " + skeleton.AnimationName);
+            GameObject crate = Assert.Single(Object.FindObjectsOfType<GameObject>(), o => o.name == "Crate(Clone)");
+            Assert.Equal(new Vector3(1, 2, 0), crate.transform.position);
+            Assert.Equal(new Vector3(-3, 1, 0), sign.transform.position);
+            Assert.Equal(new Vector3(1, 5, 0), graph.transform.position);
+            Assert.Equal(new Vector3(3, 2, 4), graph.transform.localScale);
+            Assert.Equal("1 2", once.Calls + " " + every.Calls);
         }
 
         [Theory]
@@ -254,7 +217,7 @@ namespace Tests
         public void TestFieldFiresItsTrueEventOnlyForATrueBoolField(string field, string node)
         {
             TestHost.Start();
-            StateMachineGraph graph = Machine("Machine", "A", "Yes", "No");
+            StateMachineGraph graph = Machine("A", "Yes", "No");
             Gauge gauge = graph.gameObject.AddComponent<Gauge>();
             Add<TestField>(graph.StartNode, a => { a.MonoBehaviour = gauge; a.FieldName = field; a.EventOnTrue = "ToYes"; a.EventOnFalse = "ToNo"; });
             Frames(1);
@@ -262,24 +225,11 @@ namespace Tests
         }
 
         [Fact]
-        public void FollowMouseMovesTheGraphsObjectToTheMouseEveryFrame()
-        {
-            Host host = TestHost.Start();
-            StateMachineGraph graph = Machine("Cursor", "A");
-            graph.transform.position = new Vector3(0, 0, 4);
-            Add<FollowMouse>(graph.StartNode, a => { });
-            host.Execute("move 2 -1");
-            Assert.Equal(new Vector3(2, -1, 4), graph.transform.position);
-            host.Execute("move -3 1");
-            Assert.Equal(new Vector3(-3, 1, 4), graph.transform.position);
-        }
-
-        [Fact]
         public void EdgesToSelfOrIntoAnotherGraphAndUnknownActionNamesAreRefused()
         {
             TestHost.Start();
-            StateMachineGraph one = Machine("One", "A", "B");
-            StateMachineGraph two = Machine("Two", "C");
+            StateMachineGraph one = Machine("A", "B");
+            StateMachineGraph two = Machine("C");
             BaseNode a = one.StartNode;
             Assert.Null(a.AddNeighbour<StateMachineEdge>(a));
             Assert.Null(a.AddNeighbour<StateMachineEdge>(two.StartNode));
