@@ -93,7 +93,7 @@ namespace UnityEngine
 
         private static bool IsSerialized(FieldInfo field)
         {
-            if (field.IsNotSerialized || field.IsInitOnly || typeof(Delegate).IsAssignableFrom(field.FieldType))
+            if (field.IsDefined(typeof(NonSerializedAttribute), false) || field.IsInitOnly || typeof(Delegate).IsAssignableFrom(field.FieldType))
             {
                 return false;
             }
@@ -135,7 +135,7 @@ namespace UnityEngine
                 }
                 return copy;
             }
-            if (value.GetType().IsValueType || !value.GetType().IsSerializable)
+            if (value.GetType().IsValueType || !value.GetType().IsDefined(typeof(SerializableAttribute), false))
             {
                 return value;
             }

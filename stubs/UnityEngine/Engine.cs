@@ -55,9 +55,7 @@ namespace UnityEngine
             Time.deltaTime = 0;
             fixedTimeAccumulator = 0;
             Input.mousePosition = Vector3.zero;
-            Input.buttonHeld = false;
             Input.buttonDownThisFrame = false;
-            Input.buttonUpThisFrame = false;
             pressPending = false;
             releasePending = false;
             mouseDownTarget = null;
@@ -379,11 +377,9 @@ namespace UnityEngine
         private static void HandleMouse()
         {
             Input.buttonDownThisFrame = pressPending;
-            Input.buttonUpThisFrame = releasePending && !pressPending;
             if (pressPending)
             {
                 pressPending = false;
-                Input.buttonHeld = true;
                 Vector3 point = Camera.main == null ? Input.mousePosition : Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 Collider2D top = LiveColliders()
                     .Where(c => c.OverlapPoint(point))
@@ -399,7 +395,6 @@ namespace UnityEngine
             else if (releasePending)
             {
                 releasePending = false;
-                Input.buttonHeld = false;
                 if (mouseDownTarget != null && !mouseDownTarget.destroyed)
                 {
                     SendToObject(mouseDownTarget, "OnMouseUp");

@@ -43,16 +43,6 @@ namespace UnityEngine.SceneManagement
             get { return state == null ? null : state.name; }
         }
 
-        public bool isLoaded
-        {
-            get { return state != null && state.loaded; }
-        }
-
-        public bool IsValid()
-        {
-            return state != null;
-        }
-
         public GameObject[] GetRootGameObjects()
         {
             SceneState own = state;
@@ -99,26 +89,6 @@ namespace UnityEngine.SceneManagement
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
         public static event Action<Scene> sceneUnloaded;
-
-        public static int sceneCount
-        {
-            get { return scenes.Count; }
-        }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene(activeScene);
-        }
-
-        public static Scene GetSceneByName(string name)
-        {
-            return new Scene(scenes.FirstOrDefault(s => s.name == name));
-        }
-
-        public static void LoadScene(string sceneName)
-        {
-            LoadScene(sceneName, LoadSceneMode.Single);
-        }
 
         /// <summary>
         /// Builds and shows the scene at once; Single unloads every other scene first.

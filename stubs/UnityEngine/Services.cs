@@ -17,9 +17,7 @@ namespace UnityEngine
     /// </summary>
     public static class Input
     {
-        internal static bool buttonHeld;
         internal static bool buttonDownThisFrame;
-        internal static bool buttonUpThisFrame;
 
         public static Vector3 mousePosition;
 
@@ -28,15 +26,6 @@ namespace UnityEngine
             return button == 0 && buttonDownThisFrame;
         }
 
-        public static bool GetMouseButton(int button)
-        {
-            return button == 0 && buttonHeld;
-        }
-
-        public static bool GetMouseButtonUp(int button)
-        {
-            return button == 0 && buttonUpThisFrame;
-        }
     }
 
     /// <summary>
@@ -100,11 +89,6 @@ namespace UnityEngine
         public static void LogWarning(object message)
         {
             Console.WriteLine("Warning: " + message);
-        }
-
-        public static void LogError(object message)
-        {
-            Console.WriteLine("Error: " + message);
         }
 
         public static void LogException(Exception exception)

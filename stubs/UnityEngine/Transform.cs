@@ -26,11 +26,6 @@ namespace UnityEngine
             get { return parentTransform == null ? this : parentTransform.root; }
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
         public Vector3 lossyScale
         {
             get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
@@ -105,11 +100,6 @@ namespace UnityEngine
             }
             position = worldPosition;
             rotation = worldRotation;
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
         }
 
         /// <summary>

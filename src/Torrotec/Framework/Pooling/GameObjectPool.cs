@@ -75,7 +75,6 @@ namespace Torrotec.Framework.Pooling
             {
                 return;
             }
-            gameObject.GetComponent<PoolableObject>().InvokeReturnedToPool();
             if (disableObjectForFurtherUse)
             {
                 Object.Destroy(gameObject);

@@ -3,20 +3,10 @@ using UnityEngine;
 namespace Torrotec.Framework.Pooling
 {
     /// <summary>
-    /// Marks an instance that came from a pool; ReturnedToPool is raised when it goes back.
+    /// Marks an instance that came from a pool, and which pool takes it back.
     /// </summary>
     public class PoolableObject : MonoBehaviour
     {
-        public event OnReturnToPool ReturnedToPool;
-
         internal IGameObjectPool Pool;
-
-        internal void InvokeReturnedToPool()
-        {
-            if (ReturnedToPool != null)
-            {
-                ReturnedToPool(this);
-            }
-        }
     }
 }
