@@ -149,7 +149,7 @@ namespace Tests
         }
 
         [Fact]
-        public void WaitFireEventAndMoveTowardsFinishOnceTheirTimeHasPassed()
+        public void WaitFireEventMoveTowardsAndScaleTowardsFinishOnceTheirTimeHasPassed()
         {
             Host host = TestHost.Start();
             StateMachineGraph graph = Machine("A", "B");
@@ -158,13 +158,16 @@ namespace Tests
             StateMachineGraph mover = Machine("Go", "There");
             mover.transform.position = new Vector3(0, 2, 5);
             Add<MoveTowards>(mover.StartNode, a => { a.X = 3; a.Y = null; a.Z = null; a.Speed = 6; a.FinishEvent = "ToThere"; });
+            StateMachineGraph grower = Machine("Grow", "Grown");
+            Add<ScaleTowards>(grower.StartNode, a => { a.X = 3; a.Y = null; a.Z = null; a.Speed = 6; a.FinishEvent = "ToGrown"; });
             host.Run(0.2f);
-            Assert.Equal("A False Go", graph.CurrentNode.name + " " + wait.IsFinished + " " + mover.CurrentNode.name);
+            Assert.Equal("A False Go Grow", graph.CurrentNode.name + " " + wait.IsFinished + " " + mover.CurrentNode.name + " " + grower.CurrentNode.name);
             host.Run(0.2f);
-            Assert.Equal("A True Go", graph.CurrentNode.name + " " + wait.IsFinished + " " + mover.CurrentNode.name);
+            Assert.Equal("A True Go Grown", graph.CurrentNode.name + " " + wait.IsFinished + " " + mover.CurrentNode.name + " " + grower.CurrentNode.name);
             host.Run(0.2f);
             Assert.Equal("B There", graph.CurrentNode.name + " " + mover.CurrentNode.name);
             Assert.Equal(new Vector3(3, 2, 5), mover.transform.position);
+            Assert.Equal(new Vector3(3, 1, 1), grower.transform.localScale);
         }
 
         [Fact]
