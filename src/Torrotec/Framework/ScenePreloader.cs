@@ -20,11 +20,6 @@ namespace Torrotec.Framework
         public event PreLoadingDone PreLoadingDone;
         public event PresentingDone PresentingDone;
 
-        public PreloaderState State
-        {
-            get { return state; }
-        }
-
         public void AddScene(string sceneName)
         {
             scenesToLoad.Add(sceneName);
