@@ -72,7 +72,7 @@ namespace Example
             alarmOn.AddAction(startAlarm);
 
             graph.StartNode = walk;
-            graph.NodeEntered += node => Debug.Log("state: " + node.name);
+            robot.AddComponent<StateLogger>();
         }
 
         private static StateMachineNode StateNode(StateMachineGraph graph, string name)

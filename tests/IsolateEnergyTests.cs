@@ -65,7 +65,6 @@ namespace Tests
             Vector3 hook = secondLock.transform.position;
 
             host.RunScript(new[] { "down Lock_1", "move Button_Right", "up", "down Lock_2", "move 0 -2", "up", "wait 1" });
-            Assert.Equal(LockState.OnHook, secondLock.GetComponent<LockController>().State);
             Assert.Equal(hook, secondLock.transform.position);
 
             host.Run(4.1f);

@@ -36,6 +36,22 @@ namespace Tests
         }
 
         [Fact]
+        public void TheNextRoundPlaysAnotherLevelAndKeepsTheScoreAndCount()
+        {
+            Host host = TestHost.Start(ProtectHandsSeed);
+            MissionSessionService mission = Program.StartMission(host);
+            string first = mission.GetNextLevel().Scene.Name;
+            Program.PlayRound(host, first, new[] { "down Gloves", "up", "down Button", "up" });
+
+            // The seed makes WorkingAtHeight the second level.
+            string second = mission.GetNextLevel().Scene.Name;
+            Assert.NotEqual(first, second);
+            Assert.Equal("ScenarioCleared", Program.PlayRound(host, second, new[] { "down Vest", "move ReneVestTarget", "up" }));
+            Assert.Equal(100, mission.Score);
+            Assert.Equal(2, mission.CompletedScenarios);
+        }
+
+        [Fact]
         public void BareHandsEndTheRoundOnGameOverAndDisposeTheHud()
         {
             Host host = TestHost.Start(ProtectHandsSeed);

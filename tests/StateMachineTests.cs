@@ -101,9 +101,16 @@ namespace Tests
         {
             Host host = TestHost.Start();
             host.LoadScene("StateMachine");
+            StateMachineGraph graph = Object.FindObjectOfType<StateMachineGraph>();
             List<string> entered = new List<string>();
-            Object.FindObjectOfType<StateMachineGraph>().NodeEntered += node => entered.Add(node.name);
-            host.Run(5);
+            for (float t = 0; t < 5; t += Host.FrameTime)
+            {
+                Engine.Step(Host.FrameTime);
+                if (entered.LastOrDefault() != graph.CurrentNode.name)
+                {
+                    entered.Add(graph.CurrentNode.name);
+                }
+            }
             Assert.Equal(new[] { "Walk", "Check", "Rest", "Alarm" }, entered);
             Assert.True(GameObject.Find("Alarm").GetComponent<AlarmController>().IsStarted);
         }

@@ -174,12 +174,12 @@ namespace UnityEngine
     {
         public float gravityScale = 1;
         public bool isKinematic;
-        [NonSerialized]
-        public Vector2 force;
 
+        /// <summary>
+        /// Nothing moves the body here, so the force is dropped.
+        /// </summary>
         public void AddForceAtPosition(Vector2 force, Vector2 position)
         {
-            this.force = new Vector2(this.force.x + force.x, this.force.y + force.y);
         }
     }
 }

@@ -1,8 +1,35 @@
 // Stand-in for UnityEngine.SceneManagement: scenes built by the host's registry, loaded and
-// unloaded by name, with the engine's loaded/unloaded callbacks.
+// unloaded by name, with the engine's loaded/unloaded callbacks, and UnityEngine.AsyncOperation.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// Progress of a scene load that can wait before it is shown.
+    /// </summary>
+    public class AsyncOperation
+    {
+        internal string sceneName;
+        internal bool done;
+
+        public bool allowSceneActivation = true;
+
+        public bool isDone
+        {
+            get { return done; }
+        }
+
+        /// <summary>
+        /// 0.9 while a loaded scene waits for activation, 1 when done, as the engine reports.
+        /// </summary>
+        public float progress
+        {
+            get { return done ? 1f : 0.9f; }
+        }
+    }
+}
 
 namespace UnityEngine.SceneManagement
 {
@@ -47,30 +74,6 @@ namespace UnityEngine.SceneManagement
         {
             SceneState own = state;
             return Engine.AllObjects().Where(go => go.transform.parent == null && go.sceneState == own).ToArray();
-        }
-    }
-
-    /// <summary>
-    /// Progress of a scene load that can wait before it is shown.
-    /// </summary>
-    public class AsyncOperation
-    {
-        internal string sceneName;
-        internal bool done;
-
-        public bool allowSceneActivation = true;
-
-        public bool isDone
-        {
-            get { return done; }
-        }
-
-        /// <summary>
-        /// 0.9 while a loaded scene waits for activation, 1 when done, as the engine reports.
-        /// </summary>
-        public float progress
-        {
-            get { return done ? 1f : 0.9f; }
         }
     }
 

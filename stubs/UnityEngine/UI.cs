@@ -22,11 +22,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.Remove(call);
-        }
-
         public void Invoke()
         {
             foreach (UnityAction listener in listeners.ToArray())
@@ -43,11 +38,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            listeners.Remove(call);
         }
 
         public void Invoke(T0 arg0)
@@ -121,11 +111,6 @@ namespace UnityEngine.Networking
             NetworkHash128 hash = new NetworkHash128();
             hash.value = Guid.Parse(text);
             return hash;
-        }
-
-        public override string ToString()
-        {
-            return value.ToString("N");
         }
     }
 }

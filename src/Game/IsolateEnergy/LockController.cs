@@ -13,11 +13,6 @@ namespace Game.IsolateEnergy
         private LockState state;
         private Vector3 startPoint;
 
-        public LockState State
-        {
-            get { return state; }
-        }
-
         public void Start()
         {
             startPoint = transform.position;

@@ -18,8 +18,6 @@ namespace Torrotec.Framework
 
         private StateMachineNode currentNode;
 
-        public event NodeEntered NodeEntered;
-
         public List<StateMachineEvent> StateEvents { get { return stateEvents; } }
 
         public StateMachineVariables Variables { get { return variables; } }
@@ -92,10 +90,6 @@ namespace Torrotec.Framework
             }
             currentNode = node;
             node.Enter();
-            if (NodeEntered != null)
-            {
-                NodeEntered(node);
-            }
         }
     }
 }

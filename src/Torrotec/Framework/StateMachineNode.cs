@@ -13,8 +13,6 @@ namespace Torrotec.Framework
         [SerializeField]
         private List<StateMachineAction> actions = new List<StateMachineAction>();
 
-        public List<StateMachineAction> Actions { get { return actions; } }
-
         /// <summary>
         /// Adds an action made by StateMachineAction.Create for this node, which must be in a graph
         /// already; a save/load round trip of the action attaches it to this node.

@@ -6,7 +6,6 @@ namespace Torrotec.Framework.Business
     /// <summary>
     /// Would send the repository's records to the game's server; that server is not rebuilt, so it
     /// only keeps what it is given.
-    /// only keeps what it is given.
     /// </summary>
     public class UpLinkService<T> where T : BaseEntity
     {

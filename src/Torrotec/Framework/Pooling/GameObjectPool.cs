@@ -50,7 +50,7 @@ namespace Torrotec.Framework.Pooling
             if (instance == null)
             {
                 instance = creationStrategy.Create(prefab);
-                instance.AddComponent<PoolableObject>().Pool = this;
+                instance.AddComponent<PoolableObject>().pool = this;
             }
             inUse.Add(instance);
             return instance;

@@ -48,7 +48,7 @@ namespace Torrotec.Framework.Pooling
                 Object.Destroy(gameObject);
                 return;
             }
-            poolable.Pool.ReturnInstance(gameObject, disableObjectForFurtherUse);
+            poolable.pool.ReturnInstance(gameObject, disableObjectForFurtherUse);
         }
 
         private void ReturnAllInstances()

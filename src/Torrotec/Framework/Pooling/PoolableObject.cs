@@ -7,6 +7,6 @@ namespace Torrotec.Framework.Pooling
     /// </summary>
     public class PoolableObject : MonoBehaviour
     {
-        internal IGameObjectPool Pool;
+        internal IGameObjectPool pool;
     }
 }

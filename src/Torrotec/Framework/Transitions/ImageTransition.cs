@@ -3,8 +3,8 @@ using UnityEngine;
 namespace Torrotec.Framework.Transitions
 {
     /// <summary>
-    /// A full-screen image that fades in on Play and out on Reverse; TransitionEnd is raised when
-    /// either fade is complete.
+    /// A full-screen image: Play shows it, Reverse hides it once Duration has passed, and
+    /// TransitionEnd follows Duration after either.
     /// </summary>
     public class ImageTransition : MonoBehaviour, ITransition
     {
