@@ -30,7 +30,7 @@ public class PhoneController : MonoBehaviour
             return;
         }
 
-        GetComponent<Rigidbody2D>().AddForceAtPosition(new Vector2(v.x, v.y) * 5, new Vector3(downPos.Value.x, downPos.Value.y));
+        GetComponent<Rigidbody2D>().AddForceAtPosition(new Vector2(v.x, v.y) * 5, Camera.main.ScreenToWorldPoint(downPos.Value));
         GetComponent<Rigidbody2D>().gravityScale = 1;
         // Turning the collider off stops the same phone from being flicked a second time.
         GetComponent<BoxCollider2D>().enabled = false;

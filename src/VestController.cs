@@ -59,8 +59,7 @@ public class VestController : MonoBehaviour
         {
             GetComponent<SpriteRenderer>().sortingOrder = 10;
             GameObject itemToRemove = null;
-            // Every target is checked and the state is set by the last one, so a hit earlier in
-            // the list can be overwritten with MovingToStartPoint although the vest is hidden.
+            // The first unsecured target in range takes the vest; with none the vest goes back.
             foreach (var target in Targets)
             {
                 if (Vector3.Distance(target.transform.position, transform.position) < 2.5f && !target.transform.parent.GetComponent<IReneAtHeightController>().IsSecured)
@@ -70,6 +69,7 @@ public class VestController : MonoBehaviour
                     itemToRemove = target;
 
                     CurrentVestState = VestState.Completed;
+                    break;
                 }
                 else
                 {

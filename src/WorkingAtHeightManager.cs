@@ -86,6 +86,7 @@ public class WorkingAtHeightManager : MonoBehaviour
             else
             {
                 ScenarioManager.ScenarioFailed(2);
+                nextScenarioInvoked = true;
             }
 		}
     }

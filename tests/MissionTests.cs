@@ -1,8 +1,10 @@
+using System;
 using System.Linq;
 using Example;
 using TelteTia;
 using Torrotec.Framework.Business;
 using Torrotec.Framework.DAL;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
@@ -63,6 +65,64 @@ namespace Tests
             Assert.Equal(0, mission.Score);
             Assert.Equal(SubMissionResult.Failed, StoredRound(host).LevelResult);
             Assert.False(host.IsLoaded("HUD"));
+        }
+
+        [Fact]
+        public void AFailureReportedTwiceLoadsTheGameOverScreenOnce()
+        {
+            Host host = TestHost.Start(ProtectHandsSeed);
+            Program.StartMission(host);
+            host.LoadScene("ProtectHands");
+            int loads = 0;
+            Action<UnityEngine.SceneManagement.Scene, LoadSceneMode> count = (scene, mode) => loads += scene.name == "GameOver" ? 1 : 0;
+            SceneManager.sceneLoaded += count;
+            ScenarioManager manager = UnityEngine.Object.FindObjectOfType<ScenarioManager>();
+
+            manager.ScenarioFailed();
+            manager.ScenarioFailed();
+            host.Run(5);
+            SceneManager.sceneLoaded -= count;
+
+            Assert.Equal(1, loads);
+        }
+
+        [Fact]
+        public void AScenePlayedAloneWithoutASessionStillChangesScreen()
+        {
+            Host host = TestHost.Start();
+            host.LoadScene("ProtectHands");
+
+            host.RunScript(new[] { "down Gloves", "up", "down Button", "up" });
+
+            Assert.True(host.RunUntil(() => host.IsLoaded("ScenarioCleared"), 10));
+            Assert.False(host.IsLoaded("ProtectHands"));
+        }
+
+        [Fact]
+        public void AStoredPlayerSessionIsFoundByIdOnceEndedAndAnUnknownIdIsRefused()
+        {
+            Host host = TestHost.Start();
+            Program.StartMission(host);
+            IPlayerSessionService players = host.Container.Resolve<IPlayerSessionService>();
+            Guid id = players.GetCurrentSession().Id;
+
+            Assert.Throws<Exception>(() => players.GetSession(Guid.NewGuid()));
+            players.EndSession();
+            Assert.Equal(id, players.GetSession(id).Id);
+        }
+
+        [Fact]
+        public void UpdateSavesASubMissionsScore()
+        {
+            TestHost.Start();
+            SubMissionSessionRepository<CustomSubMissionSessionData> rounds = new SubMissionSessionRepository<CustomSubMissionSessionData>();
+            SubMissionSession<CustomSubMissionSessionData> changed = new SubMissionSession<CustomSubMissionSessionData>();
+            changed.Id = rounds.Create(new SubMissionSession<CustomSubMissionSessionData>()).Id;
+            changed.Score = 40;
+
+            rounds.Update(changed);
+
+            Assert.Equal(40, new SubMissionSessionRepository<CustomSubMissionSessionData>().All().Single().Score);
         }
 
         [Fact]

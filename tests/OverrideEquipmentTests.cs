@@ -51,6 +51,8 @@ namespace Tests
             Assert.Null(GameObject.Find("Flame"));
             Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<GameObject>().Count(o => o.name == "Fire"));
             Assert.True(host.RunUntil(() => host.IsLoaded("GameOver"), 10));
+            // The fire played out; no pose change that was still playing replaced it.
+            Assert.All(crew, c => Assert.Null(c.GetComponent<SkeletonAnimation>().AnimationName));
         }
 
         [Fact]

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Example;
+using Newtonsoft.Json;
 using Spine.Unity;
 using Torrotec.Framework;
+using Torrotec.Framework.Entities;
 using Torrotec.Framework.StateMachine.Actions;
 using UnityEngine;
 using Xunit;
@@ -178,6 +180,23 @@ namespace Tests
         }
 
         [Fact]
+        public void WaitAndFireEventStartOverWhenTheirStateIsEnteredAgain()
+        {
+            Host host = TestHost.Start();
+            StateMachineGraph graph = Machine("A", "B");
+            graph.Nodes[1].AddNeighbour<StateMachineEdge>(graph.StartNode).SetEvent("ToA");
+            Wait wait = Add<Wait>(graph.StartNode, a => a.WaitTime = 0.3f);
+            Add<FireEvent>(graph.StartNode, a => { a.EventName = "ToB"; a.delay = 0.5f; });
+            host.Run(0.6f);
+
+            graph.TriggerEvent("ToA");
+            host.Run(0.2f);
+            Assert.Equal("A False", graph.CurrentNode.name + " " + wait.IsFinished);
+            host.Run(0.4f);
+            Assert.Equal("B True", graph.CurrentNode.name + " " + wait.IsFinished);
+        }
+
+        [Fact]
         public void ActionsActOnTheirTargetOrTheGraphsObjectOnceOrEveryFrame()
         {
             Host host = TestHost.Start();
@@ -247,6 +266,25 @@ namespace Tests
             Assert.False(two.AddNode(a));
             Assert.Null(StateMachineAction.Create("NoSuchAction", one.StartNode));
             Assert.IsType<Wait>(StateMachineAction.Create("Wait", one.StartNode));
+        }
+
+        [Fact]
+        public void ANodeSavedAgainBeforeItsGraphIsFoundKeepsItsConnections()
+        {
+            TestHost.Start();
+            StateMachineGraph graph = Machine("A", "B");
+            JsonSerializerSettings settings = new JsonSerializerSettings { ContractResolver = new SerializeFieldContractResolver() };
+            graph.Nodes[0].Serialize();
+            BaseNode loaded = JsonConvert.DeserializeObject<StateMachineNode>(JsonConvert.SerializeObject(graph.Nodes[0], settings), settings);
+            ObjectManager<GraphManager>.Instance.Unregister(graph);
+
+            loaded.Deserialize();
+            loaded.Serialize();
+            ObjectManager<GraphManager>.Instance.Register(graph);
+            loaded.Deserialize();
+
+            Assert.Same(graph.Nodes[1], Assert.Single(loaded.Neighbours));
+            Assert.Single(loaded.Edges);
         }
     }
 }

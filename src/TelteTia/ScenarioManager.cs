@@ -42,7 +42,8 @@ namespace TelteTia
             this.timeOutService.TimeOutCompleted -= GotoGameOverScreen;
             this.timeOutService.TimeOutCompleted -= GotoScenarioClearedScreen;
             this.scenePreloader.AddScene("GameOver");
-            this.scenePreloader.AddSceneToDispose(levelSessionService.PreviousLevel.Scene.Name);
+            // Without a level session (a scene played alone) the level is this manager's scene.
+            this.scenePreloader.AddSceneToDispose(levelSessionService.PreviousLevel != null ? levelSessionService.PreviousLevel.Scene.Name : this.gameObject.scene.name);
             // Game over also unloads the HUD; the cleared screen keeps it.
             this.scenePreloader.AddSceneToDispose("HUD");
             this.scenePreloader.Load();
@@ -54,7 +55,7 @@ namespace TelteTia
             this.timeOutService.TimeOutCompleted -= GotoGameOverScreen;
             this.timeOutService.TimeOutCompleted -= GotoScenarioClearedScreen;
             this.scenePreloader.AddScene("ScenarioCleared");
-            this.scenePreloader.AddSceneToDispose(this.levelSessionService.PreviousLevel.Scene.Name);
+            this.scenePreloader.AddSceneToDispose(this.levelSessionService.PreviousLevel != null ? this.levelSessionService.PreviousLevel.Scene.Name : this.gameObject.scene.name);
             this.scenePreloader.Load();
             this.transition.Play();
         }
@@ -68,8 +69,9 @@ namespace TelteTia
             }
 
             // Swapping handlers means only the most recent outcome's screen follows when the
-            // timeout completes.
+            // timeout completes, and only once.
             this.timeOutService.TimeOutCompleted -= GotoScenarioClearedScreen;
+            this.timeOutService.TimeOutCompleted -= GotoGameOverScreen;
             this.timeOutService.TimeOutCompleted += GotoGameOverScreen;
             this.timeOutService.Set(time);
         }
@@ -83,6 +85,7 @@ namespace TelteTia
             }
 
             this.timeOutService.TimeOutCompleted -= GotoGameOverScreen;
+            this.timeOutService.TimeOutCompleted -= GotoScenarioClearedScreen;
             this.timeOutService.TimeOutCompleted += GotoScenarioClearedScreen;
             this.timeOutService.Set(time);
         }

@@ -64,12 +64,11 @@ namespace TelteTia
         }
 
         /// <summary>
-        /// Valid only after EndSession has been called at least once; before that previousSession
-        /// is null and this throws.
+        /// Null until EndSession has been called at least once.
         /// </summary>
         public Level PreviousLevel
         {
-            get { return levelFactory.Create(previousSession.SubMissionId); }
+            get { return previousSession == null ? null : levelFactory.Create(previousSession.SubMissionId); }
         }
 
         public bool SessionRunning

@@ -60,6 +60,7 @@ namespace Game.IsolateEnergy
             if (timeLeft <= 0f)
             {
                 timeLeft = 0f;
+                isComplete = true;
                 // Reaching zero with every button locked just stops the round without failing it.
                 if (amountOfUnlockedButtons > 0)
                 {
@@ -75,8 +76,6 @@ namespace Game.IsolateEnergy
 
                     ScenarioManager.ScenarioFailed(2f);
                 }
-
-                isComplete = true;
             }
         }
 

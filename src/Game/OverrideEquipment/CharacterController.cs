@@ -67,6 +67,9 @@ namespace Game.OverrideEquipment {
 
         public void Die() {
             state = CharacterState.Dead;
+            // A pose change still playing must not replace the fire with its idle loop.
+            skeletonAnimation.state.Complete -= OnThumbsDownComplete;
+            skeletonAnimation.state.Complete -= OnThumbsUpComplete;
             skeletonAnimation.state.SetAnimation(0, "OnFire", false);
         }
 

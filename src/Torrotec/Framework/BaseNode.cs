@@ -279,19 +279,19 @@ namespace Torrotec.Framework
             }
 
             // The id lists are rebuilt from the live references, so after loading those references
-            // decide what gets saved.
-            neighbourIds.Clear();
+            // decide what gets saved; while they are unset (no graph found) the ids are kept.
             if (neighbours != null)
             {
+                neighbourIds.Clear();
                 foreach (var neighbour in neighbours)
                 {
                     neighbourIds.Add(neighbour.Id);
                 }
             }
 
-            edgeIds.Clear();
             if (edges != null)
             {
+                edgeIds.Clear();
                 foreach (var edge in edges)
                 {
                     edgeIds.Add(edge.Id);

@@ -56,9 +56,8 @@ namespace Torrotec.Framework.Business
         public PlayerSession GetSession(Guid playerSessionId)
         {
             PlayerSession<T> playerSession = playerSessions.Find(s => s.Id == playerSessionId);
-            // This tests whether a session is running, not whether the lookup found one; a null
-            // result goes on to the factory's placeholder.
-            if (!IsSessionRunning()) { throw new Exception("Player session not found."); }
+            // Any stored session is found, running or not; an unknown Id throws.
+            if (playerSession == null) { throw new Exception("Player session not found."); }
             return playerSessionFactory.Create(playerSession);
         }
     }

@@ -12,7 +12,7 @@ namespace Torrotec.Framework.DAL
         [SerializeField] private Guid missionSessionId;
         [SerializeField] private Guid subMissionId;
         /// <summary>
-        /// Score is kept here but the repository's update does not copy it.
+        /// Score is kept here, and the repository's update copies it.
         /// </summary>
         [SerializeField] private int score;
         [SerializeField] private T appSpecificData;

@@ -53,8 +53,8 @@ namespace Torrotec.Framework.DAL
                 return 0;
             }
 
-            // Score is not copied, so score changes are not saved through Update.
             tOrg.ModifiedAt = DateTime.UtcNow;
+            tOrg.Score = t.Score;
             tOrg.MissionSessionId = t.MissionSessionId;
             tOrg.SubMissionId = t.SubMissionId;
             tOrg.StartedAt = t.StartedAt;

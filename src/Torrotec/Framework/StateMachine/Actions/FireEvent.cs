@@ -8,13 +8,19 @@ namespace Torrotec.Framework.StateMachine.Actions
         public float delay;
         private float curDelay;
 
-        
+        /// <summary>
+        /// Each time the state is entered the delay starts over.
+        /// </summary>
+        public override void Initialize()
+        {
+            curDelay = 0;
+        }
+
         public override void Execute()
         {
             // The elapsed time builds up across frames; with a delay of 0 the event fires on the
             // first Execute.
             curDelay += Time.deltaTime;
-            // curDelay is never reset, so running the action again fires at once.
             if(curDelay>=delay)
             {
             stateMachine.TriggerEvent(EventName);
