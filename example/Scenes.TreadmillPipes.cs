@@ -46,7 +46,7 @@ namespace Example
         {
             GameObject piece = new GameObject("TreadmillPiece");
             piece.AddComponent<SpriteRenderer>();
-            piece.AddComponent<Treadmillpieceontroller>();
+            piece.AddComponent<TreadmillPieceController>();
             return piece;
         }
     }

@@ -26,7 +26,7 @@ public class TreadmillPieceSpawner : MonoBehaviour
             GameObject pieceObject = poolController.Instantiate("TreadmillPiece", spawnPosition, Quaternion.identity, gameObject);
             TreadmillPieces.Enqueue(pieceObject);
 
-            var pieceController = pieceObject.GetComponent<Treadmillpieceontroller>();
+            var pieceController = pieceObject.GetComponent<TreadmillPieceController>();
             pieceController.speed = TreadMillController.Speed;
         }
     }

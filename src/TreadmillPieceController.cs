@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Treadmillpieceontroller : MonoBehaviour
+public class TreadmillPieceController : MonoBehaviour
 {
     public float speed;
 	// Update is called once per frame
