@@ -1,89 +1,68 @@
 using Torrotec.Framework.DAL;
+using Torrotec.Framework.Entities;
 using System;
+using System.Linq;
 
 namespace Torrotec.Framework.Business
 {
-    public class MissionSession : Session
-    {
-        private PlayerSession playerSession;
-        private int score;
-        private Difficulty difficulty;
-        private int subMissionSessionCount;
-
-        /// <summary>
-        /// Difficulty arrives as the stored int and is cast to the enum, without checking that it
-        /// is a defined value.
-        /// </summary>
-        public MissionSession(Session session, PlayerSession playerSession, int score, int difficulty, int subMissionSessionCount)
-            : base(session.Id, session.StartedAt, session.StoppedAt)
-        {
-            this.playerSession = playerSession;
-            this.score = score;
-            this.difficulty = (Difficulty)difficulty;
-            this.subMissionSessionCount = subMissionSessionCount;
-        }
-
-        public PlayerSession PlayerSession
-        {
-            get { return playerSession; }
-        }
-
-        public int Score
-        {
-            get { return score; }
-        }
-
-        public Difficulty Difficulty
-        {
-            get { return difficulty; }
-        }
-
-        public int SubMissionSessionCount
-        {
-            get { return subMissionSessionCount; }
-        }
-    }
-
     /// <summary>
-    /// Turns stored mission records into business objects and builds new, unsaved records for the
-    /// current player session.
+    /// Handles the current session state for a mission.
     /// </summary>
-    public class MissionSessionFactory<T> where T : new()
+    public class MissionSessionService<T> : IMissionSessionService where T : new()
     {
-        IPlayerSessionService playerSessionService;
+        private MissionSessionRepository<T> missionSessions;
+        private MissionSessionFactory<T> missionSessionFactoy;
+        protected MissionSession<T> currentSession;
 
-        public MissionSessionFactory(IPlayerSessionService playerSessionService)
+        public MissionSessionService(MissionSessionRepository<T> missionSessionRepository, MissionSessionFactory<T> missionSessionFactoy)
         {
-            this.playerSessionService = playerSessionService;
+            this.missionSessions = missionSessionRepository;
+            this.missionSessionFactoy = missionSessionFactoy;
         }
 
-        public MissionSession Create(Framework.DAL.MissionSession<T> missionSession)
+        public virtual void StartSession()
         {
-            // A missing record is an error here, whereas the player session factory returns an
-            // empty placeholder instead.
-            if (missionSession == null) { throw new Exception("missionSession is null"); }
+            // Only one mission session can run per service instance at a time.
+            if (IsSessionRunning()) { throw new Exception("Game session already running."); }
 
-            var session = new Session(missionSession.Id, missionSession.StartedAt, missionSession.StoppedAt);
-            // Resolves the owning player session through the service, so its rules about lookups
-            // apply here too.
-            var playerSession = playerSessionService.GetSession(missionSession.PlayerSessionId);
-
-            return new MissionSession(session, playerSession, missionSession.Score, missionSession.Difficulty, missionSession.SubMissionSessionCount);
+            MissionSession<T> missionSession = missionSessionFactoy.Create();
+            // Persisted before it becomes current, so the record has its Id while it is in use.
+            missionSessions.Create(missionSession);
+            currentSession = missionSession;
         }
 
-        /// <summary>
-        /// The record is returned without an Id; the repository assigns one on Create.
-        /// </summary>
-        public Framework.DAL.MissionSession<T> Create()
+        public virtual void EndSession()
         {
-            // Needs a running player session; GetCurrentSession throws otherwise.
-            return new Framework.DAL.MissionSession<T>
-            {
-                PlayerSessionId = playerSessionService.GetCurrentSession().Id,
-                Difficulty = 0,
-                StartedAt = DateTime.UtcNow,
-                AppSpecificData = new T()
-            };
+            if (!IsSessionRunning()) { throw new Exception("No game session is running."); }
+
+            // Setting StoppedAt is what moves SessionState from Running to End.
+            currentSession.StoppedAt = DateTime.UtcNow;
+            missionSessions.Update(currentSession);
+
+            // ToList takes a snapshot first, because Delete removes from the list being searched.
+            // Only ended sessions that are already synchronised are pruned, so unsent data stays.
+            missionSessions.FindAll(a => a.SessionState == DAL.SessionState.End && a.SynchronisationState == EntitySynchronisationState.Synchronised).ToList()
+                .ForEach(a => missionSessions.Delete(a));
+
+            currentSession = null;
+        }
+
+        public bool IsSessionRunning()
+        {
+            return (currentSession != null);
+        }
+
+        public MissionSession GetCurrentSession()
+        {
+            // With no session running, currentSession is null and the factory throws.
+            return missionSessionFactoy.Create(currentSession);
+        }
+
+        public MissionSession GetSession(Guid missionSessionId)
+        {
+            // An unknown Id gives null, which the factory rejects with an exception.
+            MissionSession<T> missionSession = missionSessions.Find(s => s.Id == missionSessionId);
+            return missionSessionFactoy.Create(missionSession);
         }
     }
 }
