@@ -179,8 +179,7 @@ namespace Torrotec.Framework
         {
             // The name must match a ScriptableObject type name; an unknown name logs a warning and
             // returns null.
-            ScriptableObject so = ScriptableObject.CreateInstance(actionName) as ScriptableObject;
-            StateMachineAction action = so as StateMachineAction;
+            StateMachineAction action = ScriptableObject.CreateInstance(actionName) as StateMachineAction;
             if (action != null)
             {
                 action.Init(node.Id);

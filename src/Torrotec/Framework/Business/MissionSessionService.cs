@@ -11,13 +11,13 @@ namespace Torrotec.Framework.Business
     public class MissionSessionService<T> : IMissionSessionService where T : new()
     {
         private MissionSessionRepository<T> missionSessions;
-        private MissionSessionFactory<T> missionSessionFactoy;
+        private MissionSessionFactory<T> missionSessionFactory;
         protected MissionSession<T> currentSession;
 
-        public MissionSessionService(MissionSessionRepository<T> missionSessionRepository, MissionSessionFactory<T> missionSessionFactoy)
+        public MissionSessionService(MissionSessionRepository<T> missionSessionRepository, MissionSessionFactory<T> missionSessionFactory)
         {
             this.missionSessions = missionSessionRepository;
-            this.missionSessionFactoy = missionSessionFactoy;
+            this.missionSessionFactory = missionSessionFactory;
         }
 
         public virtual void StartSession()
@@ -25,7 +25,7 @@ namespace Torrotec.Framework.Business
             // Only one mission session can run per service instance at a time.
             if (IsSessionRunning()) { throw new Exception("Game session already running."); }
 
-            MissionSession<T> missionSession = missionSessionFactoy.Create();
+            MissionSession<T> missionSession = missionSessionFactory.Create();
             // Persisted before it becomes current, so the record has its Id while it is in use.
             missionSessions.Create(missionSession);
             currentSession = missionSession;
@@ -55,14 +55,14 @@ namespace Torrotec.Framework.Business
         public MissionSession GetCurrentSession()
         {
             // With no session running, currentSession is null and the factory throws.
-            return missionSessionFactoy.Create(currentSession);
+            return missionSessionFactory.Create(currentSession);
         }
 
         public MissionSession GetSession(Guid missionSessionId)
         {
             // An unknown Id gives null, which the factory rejects with an exception.
             MissionSession<T> missionSession = missionSessions.Find(s => s.Id == missionSessionId);
-            return missionSessionFactoy.Create(missionSession);
+            return missionSessionFactory.Create(missionSession);
         }
     }
 }

@@ -25,10 +25,10 @@ namespace Torrotec.Framework.StateMachine.Actions
                 // The integer Range excludes its upper bound and starts at 1, so skin index 0 is
                 // never picked; with one skin the result is 1 and no skin is set.
                 int r = Random.Range(1, skeleton.skeleton.data.skins.Count);
-                Skin skin2 = r < skeleton.skeleton.data.skins.Count ? skeleton.skeleton.data.skins[r] : null;
-                if (skin2 != null)
+                Skin skin = r < skeleton.skeleton.data.skins.Count ? skeleton.skeleton.data.skins[r] : null;
+                if (skin != null)
                 {
-                    skeleton.skeleton.SetSkin(skin2);
+                    skeleton.skeleton.SetSkin(skin);
                 }
             }
             else

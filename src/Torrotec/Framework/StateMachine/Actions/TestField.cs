@@ -14,12 +14,11 @@ namespace Torrotec.Framework.StateMachine.Actions
 
         public override void Execute()
         {
-            bool checkBool = true;
             // The field is looked up again on every call, public or private, on the instance type.
             fieldInfo = MonoBehaviour.GetType().GetField(FieldName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
             // A field that is not a bool gives null here and so fires EventOnFalse.
             bool? fieldValue = fieldInfo.GetValue(MonoBehaviour) as bool?;
-            if (fieldValue == checkBool)
+            if (fieldValue == true)
             {
                 stateMachine.TriggerEvent(EventOnTrue);
             }
