@@ -37,8 +37,8 @@ namespace Game.MovingPipes
             try
             {
                 initialTime = scenarioManager.levelSessionService.TimeForScenario;
-                // Level1 and Level2 both spawn two characters; any level past Level8 falls back to
-                // eight.
+                // None and Easy both spawn two characters; any difficulty past VeryVeryVeryVeryHard
+                // falls back to eight.
                 switch (scenarioManager.gameSessionService.Difficulty)
                 {
                     case Torrotec.Framework.Difficulty.None:

@@ -4,7 +4,7 @@ using Spine.Unity;
 namespace Game.OverrideEquipment
 {
     /// <summary>
-    /// Moves to a fixed spot and puts out the flame; the state only moves forward from InActive.
+    /// Moves to a fixed spot and puts out the flame; the state only moves forward from Idle.
     /// </summary>
     public class ExtinguisherController : MonoBehaviour
     {

@@ -16,11 +16,11 @@ namespace Game.OverrideEquipment
         {
             characters = FindObjectsOfType<CharacterController>().ToList();
             ScenarioManager = FindObjectOfType<ScenarioManager>();
-            // With no session, the Level2 layout is used; Level8 and higher set nothing.
+            // With no session, the Level2 layout is used; VeryVeryVeryVeryHard sets nothing.
             if (ScenarioManager.gameSessionService != null)
             {
-                // Layouts are shifted by one: Level1 and Level2 both use Level1(), and LevelN uses
-                // the layout for N-1 from Level3 up.
+                // None and Easy both use Level1(); from Moderate (2) up each difficulty uses the
+                // layout of its number.
                 switch (ScenarioManager.gameSessionService.Difficulty)
                 {
                     case Torrotec.Framework.Difficulty.None:

@@ -142,7 +142,7 @@ namespace Torrotec.Framework
 
 		private void Init(int _nodeId)
 		{
-			// Nothing in the shown code sets isInitialized, so every Init call writes the node id.
+			// Nothing here sets isInitialized, so every Init call writes the node id.
 			if (!isInitialized) {
                 nodeId = _nodeId;
 			}
